@@ -143,7 +143,7 @@ public class Chodzenie : MonoBehaviour
 
 		if (v > 0.1 || v < -0.1 || v == 0)
 			anim.SetFloat ("Speed", v);
-		if (h > 0.1f || h < 0.1f || h == 0)
+		if (h > 0.1f || h < -0.1f || h == 0)
 			anim.SetFloat ("Direction", h);
 
 
