@@ -51,7 +51,7 @@ public class Zadania
 	[Fact]
 	public void OsieUstawiajaSpeedIDirectionAMartwaStrefaZostawiaOstatnie ()
 	{
-		foreach (float[] osie in new[] { new[] { 1, -0.5f, 1, -0.5f }, new[] { 0.05f, 0.05f, 1, -0.5f }, new[] { 0, 0, 0, 0f } }) {
+		foreach (float[] osie in new[] { new[] { 1, -0.5f, 1, -0.5f }, new[] { 1, 0.5f, 1, 0.5f }, new[] { 0.05f, 0.05f, 1, 0.5f }, new[] { 0, 0, 0, 0f } }) {
 			Input.axes ["Vertical"] = osie [0];
 			Input.axes ["Horizontal"] = osie [1];
 			Program.Graj (0.1f);
