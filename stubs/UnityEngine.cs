@@ -152,12 +152,11 @@ namespace UnityEngine
 	{
 		public bool isKinematic;
 		public Vector3 velocity;
-		public float mass = 1;
 
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
 			if (!isKinematic)
-				velocity += mode == ForceMode.VelocityChange ? force : force * (Time.fixedDeltaTime / mass);
+				velocity += mode == ForceMode.VelocityChange ? force : force * Time.fixedDeltaTime;
 		}
 
 		// The upwards modifier lowers the point the push comes from.
@@ -257,7 +256,7 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) => Console.WriteLine(message);
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { } // draws only in Unity's editor
+		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 	}
 
 	public static class Engine
