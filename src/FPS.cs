@@ -39,7 +39,7 @@ public class FPS : MonoBehaviour {
 		}
 
 
-		if (fps * Time.timeScale < 100) {
+		if (fps < 100) {
 
 			txt.text = "FPS: 0" + ((int)(fps)).ToString () ;
 		
