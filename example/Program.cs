@@ -36,11 +36,12 @@ public static class Program
 			Engine.Frame ();
 	}
 
-	// A left click at a screen point, in a frame long enough for a fixed step to see it.
+	// A left click at a screen point in a 1 ms frame, then 0.02 s of play.
 	public static void Klik (Vector3 punkt)
 	{
 		Input.mousePosition = punkt;
 		Input.mouseButtonsDown.Add (0);
-		Engine.Frame (0.03f);
+		Engine.Frame (0.001f);
+		Graj (0.02f);
 	}
 }

@@ -46,6 +46,12 @@ public class Chodzenie : MonoBehaviour
 	public Transform prawaStopa;
 	Transform tmpStopa;
 
+	bool klik;					// A click seen in Update, for the next physics step.
+
+	void Update ()
+	{
+		klik |= Input.GetMouseButtonDown(0);
+	}
 
 	// Use this for initialization
 	void Start ( )
@@ -81,11 +87,12 @@ public class Chodzenie : MonoBehaviour
 		}
 
 
-		if (Input.GetMouseButtonDown(0))
+		if (klik)
         {
+            klik = false;
             r = Camera.main.ScreenPointToRay (Input.mousePosition);
-            // A click only counts when a ray of at most 100 units hits something on mask.
-            if (Physics.Raycast (r, out hit, 100f, mask.value ))
+            // A click only counts on a living character, when a ray of at most 100 units hits something on mask.
+            if (CurrentState != StanRagdolla.martwy && Physics.Raycast (r, out hit, 100f, mask.value ))
             {
                 rdzenRB.isKinematic = true;
 
@@ -168,7 +175,7 @@ public class Chodzenie : MonoBehaviour
 						
 			
 			case StanRagdolla.zywyLezacy:
-				if (Time.time < impactEndTime)
+				if (Time.time < impactEndTime && impactTarget != null)
 				{
 						// VelocityChange ignores mass and is applied on every physics step until
 						// impactEndTime.

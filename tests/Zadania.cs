@@ -5,9 +5,7 @@ using Xunit;
 // The engine is static, so the tests run one at a time.
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-/// <summary>
-/// One test a job of the game, on the example's level, through the game's scripts and the frame loop.
-/// </summary>
+// One test a job, on the example's level, through the game's scripts and the frame loop.
 public class Zadania
 {
 
@@ -65,7 +63,6 @@ public class Zadania
 	{
 		Program.Klik (new Vector3 (0, 0, 0));
 		Assert.Equal (StanRagdolla.zywyChodzacy, Stan);
-		Assert.Equal (default, p.tors.velocity);
 
 		Program.Klik (new Vector3 (400, 326, 0));
 		Program.Graj (0.5f);
@@ -78,6 +75,11 @@ public class Zadania
 		Program.Graj (2.6f);
 		Assert.Equal (StanRagdolla.zywyChodzacy, Stan);
 		Assert.True (p.tors.isKinematic && Anim.enabled);
+
+		// The ground has no rigidbody to push.
+		p.chodzenie.mask = -1;
+		Program.Klik (default);
+		Assert.Equal (StanRagdolla.zywyLezacy, Stan);
 	}
 
 	[Fact]
@@ -100,13 +102,16 @@ public class Zadania
 		Assert.Equal ((0.3f, 0.0075f, 100), (Time.timeScale, Time.fixedDeltaTime, Physics.solverIterationCount));
 		Assert.False (p.tors.isKinematic || Anim.enabled);
 
-		// A second hit on the dead hero changes nothing.
+		// A second hit or a click on the dead hero changes nothing.
 		Time.timeScale = 1;
 		GameObject pocisk = new GameObject ("Pocisk(Clone)");
 		pocisk.AddComponent <SphereCollider> ().isTrigger = true;
 		pocisk.transform.position = p.chodzenie.transform.position;
 		Program.Graj (0.05f);
 		Assert.Equal (1, Time.timeScale);
+		p.chodzenie.mask = -1;
+		Program.Klik (default);
+		Assert.Equal (StanRagdolla.martwy, Stan);
 	}
 
 	[Fact]
