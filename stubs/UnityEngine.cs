@@ -84,7 +84,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		// Private methods too, with or without their one parameter.
 		public void SendMessage(string methodName, object value)
 		{
 			foreach (var s in components.OfType<MonoBehaviour>().ToList())
