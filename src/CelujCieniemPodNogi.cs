@@ -55,7 +55,7 @@ public class CelujCieniemPodNogi : MonoBehaviour
         }
 
             
-        cien.transform.position = target + Vector3.up * jakWysokoNadObiektem; ;
+        cien.position = target + Vector3.up * jakWysokoNadObiektem;
 		// Aiming one unit below the target turns the shadow's forward axis straight down.
 		cien.LookAt (target - Vector3.up );
 

@@ -19,7 +19,7 @@ public class Chodzenie : MonoBehaviour
 
 	[HideInInspector]
 	float
-		impactEndTime;				// Time when the current impact force woll cease to take effect.
+		impactEndTime;				// Time when the current impact force will cease to take effect.
 
 	float
 		impactWstan;				// Time when the character gets back up.
@@ -121,8 +121,8 @@ public class Chodzenie : MonoBehaviour
 
             // The ray starts 0.3 above the foot and reaches 1.0 down, so no ground within 0.7
             // below the foot counts as an edge.
-            r = new Ray (new Vector3 (tmpStopa.transform.position.x, tmpStopa.transform.position.y + 0.3f, tmpStopa.transform.position.z), Vector3.down);
-            Debug.DrawRay (new Vector3 (tmpStopa.transform.position.x, tmpStopa.transform.position.y + 0.3f, tmpStopa.transform.position.z), Vector3.down, Color.blue);
+            r = new Ray (new Vector3 (tmpStopa.position.x, tmpStopa.position.y + 0.3f, tmpStopa.position.z), Vector3.down);
+            Debug.DrawRay (new Vector3 (tmpStopa.position.x, tmpStopa.position.y + 0.3f, tmpStopa.position.z), Vector3.down, Color.blue);
 
             if (Physics.Raycast (r, out hit, 1.0f, mask2.value ))
             {
@@ -214,8 +214,8 @@ public class Chodzenie : MonoBehaviour
 
 			Vector3 pos = transform.position;
 			Collider[] hitColliders = Physics.OverlapSphere(pos, blastRadius);
-			foreach (Collider obiekta in hitColliders){
-				Rigidbody rbx = obiekta.GetComponent<Rigidbody>();
+			foreach (Collider obiekt in hitColliders){
+				Rigidbody rbx = obiekt.GetComponent<Rigidbody>();
 				if (rbx != null)
 				{
 					// Pushes every rigidbody within 2 units, including the character's own, with

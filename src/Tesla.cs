@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 public class Tesla : MonoBehaviour
 {
@@ -69,7 +68,7 @@ public class Tesla : MonoBehaviour
         else
         {
             if (bohater != null)
-                cel.position = bohater.transform.position;
+                cel.position = bohater.position;
         }
     }
 }

@@ -16,7 +16,7 @@ public class WlaczWylaczCos : MonoBehaviour
 		SC.radius = 20f;
 		this.gameObject.isStatic = true;
 
-		transform.gameObject.layer = LayerMask.NameToLayer(StaleGlobalne.layerTriggeryRdzen);
+		gameObject.layer = LayerMask.NameToLayer(StaleGlobalne.layerTriggeryRdzen);
     }
 
     void Start()
