@@ -61,10 +61,10 @@ public class Chodzenie : MonoBehaviour
 		rdzenRB = GetComponent <Rigidbody> ();				// Store a reference to the rigidbody.
 		// These are global settings shared with every script, and ZrobRagdoll and DrutyOnOff
 		// change them later.
-		Time.timeScale = 0.8f;
-		Time.fixedDeltaTime = 0.02f;
+		Time.timeScale = StaleGlobalne.doIluSpowolnicZaZycia;
+		Time.fixedDeltaTime = StaleGlobalne.timeStepDefault;
 
-		Physics.solverIterationCount = 7;
+		Physics.solverIterationCount = StaleGlobalne.defaultSolverIterationCount;
 
 
 		helper = GetComponent <RagdollHelper> ();					// Store a reference to RagdollHelper
@@ -254,10 +254,10 @@ public class Chodzenie : MonoBehaviour
 					anim.enabled = false;
 
 		// Slow motion with a smaller physics step and more solver iterations for the ragdoll.
-		Physics.solverIterationCount = 100;
-		Time.timeScale = 0.3f;
+		Physics.solverIterationCount = StaleGlobalne.smiercSolverIterationCount;
+		Time.timeScale = StaleGlobalne.doIluSpowolnicPoSmierci;
 						
-		Time.fixedDeltaTime = 0.0075f;
+		Time.fixedDeltaTime = StaleGlobalne.timeStepTriggerTurret;
 
 
 

@@ -43,7 +43,7 @@ public class DrutyOnOff : MonoBehaviour
 
 	public void UsztywnijDruty ()
 	{
-		Time.fixedDeltaTime = 0.02f;
+		Time.fixedDeltaTime = StaleGlobalne.timeStepDefault;
 
 
 

@@ -26,7 +26,7 @@ public static class StaleGlobalne
     public const float timeStepWzasieguTurret = 0.004f;
 
     public const int defaultSolverIterationCount = 7;
-    public const int smierctSolverIterationCount = 100;
+    public const int smiercSolverIterationCount = 100;
 
     public const string layerBohater = "Bohater";
     public const string layerTriggeryRdzen = "TriggeryRdzen";
